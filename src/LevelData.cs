@@ -1,0 +1,69 @@
+using UnityEngine;
+
+/// <summary>
+/// Serializable so JsonUtility can fill the public fields; field names must match the server's JSON
+/// keys.
+/// </summary>
+[System.Serializable]
+public class LevelData
+{
+    public string id;
+    public string word; 
+    public string id_level;
+    /// <summary>
+    /// Holds the image name for picture words; getImage and setImage read and write it.
+    /// </summary>
+    public string name;
+    public string word_length;
+
+    public string getID()
+    {
+        return this.id;
+    }
+
+    public void setID(string id)
+    {
+        this.id = id;
+    }
+
+    public string getWord()
+    {
+        return this.word;
+    }
+
+    public void setWord(string id)
+    {
+        this.word = id;
+    }
+
+
+    public string getID_level()
+    {
+        return this.id_level;
+    }
+
+    public void setID_Level(string id)
+    {
+        this.id_level = id;
+    }
+
+    public string getWordLen()
+    {
+        return this.word_length;
+    }
+
+    public void setWordLen(string id)
+    {
+        this.word_length = id;
+    }
+
+    public string getImage()
+    {
+        return this.name;
+    }
+
+    public void setImage(string id)
+    {
+        this.name = id;
+    }
+}

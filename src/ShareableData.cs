@@ -1,0 +1,332 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.Networking;
+using UnityEngine.Purchasing;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Reads and appends level records held in XML files, choosing the file location by platform.
+/// </summary>
+public class ShareableData : MonoBehaviour
+{
+    public static ShareableData Instance;
+
+    /// <summary>
+    /// Returns the words whose word_length equals word_count, leaving out any word already in
+    /// doneList.
+    /// </summary>
+    public List<LevelData> ReadLevelDataFromXmlFile(string xml_name, string word_count, List<string> doneList=null)
+    {
+        List<LevelData> levelDatas = new List<LevelData>();
+
+        XmlDocument doc = new XmlDocument();
+        doc.XmlResolver = null;
+
+        // In the editor and on desktop the file under Assets/Resources is read; on mobile and
+        // WebGL a writable copy in persistentDataPath is used.
+        if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.WebGLPlayer)
+        {
+            doc.Load(Application.dataPath + "/Resources/" + xml_name + ".xml");
+        }
+        else
+        {
+            string path = Application.persistentDataPath + "/"+ xml_name + ".xml";
+            FileInfo fileInfo = new FileInfo(path);
+            if (fileInfo != null && fileInfo.Exists)
+            {
+                doc.Load(path);
+            }
+            else
+            {
+                // On first run the copy does not exist yet, so the bundled TextAsset is loaded and
+                // written out to create it; if the asset is not found, text is null and this
+                // throws.
+                var text = (TextAsset)Resources.Load(string.Empty+xml_name, typeof(TextAsset));
+                StringReader reader = new StringReader(text.text);
+                doc.Load((TextReader)reader);
+                reader.Close();
+                var file = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+                file.Close();
+
+                File.WriteAllText(fileInfo.FullName, text.text);
+            }
+
+        }
+
+        // LastChild is used as the root element, which is the document element unless something
+        // such as a comment follows it.
+        XmlNode root = doc.LastChild;
+
+        int count = root.ChildNodes.Count;
+
+        for (int i = 0; i < count; i++)
+        {
+            XmlNode transform = root.ChildNodes.Item(i);
+            int attrCount = transform.ChildNodes.Count;
+            string id = string.Empty;
+            string Desc = string.Empty;
+            // Every item must carry an id attribute, or this throws.
+            id = transform.Attributes["id"].Value;
+            string word_length = string.Empty;
+            for (int j = 0; j < attrCount; j++)
+            {
+                // Child element names are matched case-insensitively.
+                if (transform.ChildNodes.Item(j).Name.ToLower() == "word_length".ToLower())
+                {
+                    word_length = transform.ChildNodes.Item(j).InnerText;
+                }
+               
+                if (transform.ChildNodes.Item(j).Name.ToLower() == "word".ToLower())
+                {
+                    Desc = transform.ChildNodes.Item(j).InnerText;
+                }
+            }
+
+            // Items with no word_length element end up with an empty value and match only when
+            // word_count is empty.
+            if (word_length.Equals(word_count) )
+            {
+                LevelData levelData = new LevelData();
+                levelData.setID( id);
+                levelData.setWord(Desc);
+                levelData.setWordLen(word_count);
+                if (doneList is null || !doneList.Contains(levelData.getWord()))
+                {
+                    levelDatas.Add(levelData);
+                }
+            }
+        }
+
+        return levelDatas;
+    }
+
+    /// <summary>
+    /// Returns picture words shorter than 10 characters, leaving out any already in doneList;
+    /// unlike the word list, id_level is read but never set.
+    /// </summary>
+    public List<LevelData> getImageWord(string xml_name, List<string> doneList = null)
+    {
+        List<LevelData> levelDatas = new List<LevelData>();
+
+        XmlDocument doc = new XmlDocument();
+        doc.XmlResolver = null;
+
+        if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.WebGLPlayer)
+        {
+            doc.Load(Application.dataPath + "/Resources/" + xml_name + ".xml");
+        }
+        else
+        {
+            string path = Application.persistentDataPath + "/" + xml_name + ".xml";
+            FileInfo fileInfo = new FileInfo(path);
+            if (fileInfo != null && fileInfo.Exists)
+            {
+                doc.Load(path);
+            }
+            else
+            {
+                var text = (TextAsset)Resources.Load(string.Empty + xml_name, typeof(TextAsset));
+                StringReader reader = new StringReader(text.text);
+                doc.Load((TextReader)reader);
+                reader.Close();
+                var file = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+                file.Close();
+
+                File.WriteAllText(fileInfo.FullName, text.text);
+            }
+
+        }
+
+        XmlNode root = doc.LastChild;
+
+        int count = root.ChildNodes.Count;
+
+        for (int i = 0; i < count; i++)
+        {
+            XmlNode transform = root.ChildNodes.Item(i);
+            int attrCount = transform.ChildNodes.Count;
+            string id = string.Empty;
+            string Desc = string.Empty;
+            id = transform.Attributes["id"].Value;
+            string image = string.Empty;
+            string id_level = string.Empty;
+            for (int j = 0; j < attrCount; j++)
+            {
+                if (transform.ChildNodes.Item(j).Name.ToLower() == "name".ToLower())
+                {
+                    image = transform.ChildNodes.Item(j).InnerText;
+                }
+
+                if (transform.ChildNodes.Item(j).Name.ToLower() == "word".ToLower())
+                {
+                    Desc = transform.ChildNodes.Item(j).InnerText;
+                }
+                if (transform.ChildNodes.Item(j).Name.ToLower() == "id_level".ToLower())
+                {
+                    id_level = transform.ChildNodes.Item(j).InnerText;
+                }
+            }
+
+            // Words of 10 or more characters are dropped, so for example an 11-letter word never
+            // shows up as a picture level.
+            if (Desc.Length < 10)
+            {
+                LevelData levelData = new LevelData();
+                levelData.setID(id);
+                levelData.setWord(Desc);
+                levelData.setImage(image);
+
+                if (doneList is null || !doneList.Contains(levelData.getWord()))
+                {
+                    levelDatas.Add(levelData);
+                }
+            }
+        }
+
+        return levelDatas;
+    }
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    /// <summary>
+    /// Appends one Item with word, id_level and word_length, then writes the whole file back, one
+    /// full load and save per item.
+    /// </summary>
+    public void SaveLevelData(LevelData data, string xmlName)
+    {
+        XmlDocument doc = new XmlDocument();
+        doc.XmlResolver = null;
+
+        if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.WebGLPlayer)
+        {
+            doc.Load(Application.dataPath + "/Resources/" + xmlName + ".xml");
+        }
+        else
+        {
+            string path = Application.persistentDataPath + "/" + xmlName + ".xml";
+            FileInfo fileInfo = new FileInfo(path);
+            if (fileInfo != null && fileInfo.Exists)
+            {
+                doc.Load(path);
+            }
+            else
+            {
+                // Unlike the readers, the name is passed to Resources.Load as it is.
+                var text = (TextAsset)Resources.Load(xmlName, typeof(TextAsset));
+                StringReader reader = new StringReader(text.text);
+                doc.Load((TextReader)reader);
+                reader.Close();
+                var file = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+                file.Close();
+
+                File.WriteAllText(fileInfo.FullName, text.text);
+            }
+        }
+
+        XmlNode root = doc.DocumentElement;
+        XmlElement Item = doc.CreateElement("Item");
+        Item.SetAttribute("id", data.getID());
+        XmlElement word = doc.CreateElement("word");
+        word.InnerText = data.getWord();
+        Item.AppendChild(word);
+
+        XmlElement id_level = doc.CreateElement("id_level");
+        id_level.InnerText = data.getID_level();
+        Item.AppendChild(id_level);
+
+        XmlElement word_length = doc.CreateElement("word_length");
+        word_length.InnerText = data.getWordLen();
+        Item.AppendChild(word_length);
+
+        root.AppendChild(Item);
+
+        // The save location follows the same platform split as the load, so edits in the editor
+        // land in Assets/Resources.
+        if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.WebGLPlayer)
+        {
+            doc.Save(Application.dataPath + "/Resources/" + xmlName + ".xml");
+        }
+        else
+        {
+            var file = new FileInfo(Application.persistentDataPath + "/" + xmlName + ".xml");
+            doc.Save(file.FullName);
+        }
+    }
+
+    /// <summary>
+    /// Same as SaveLevelData, but stores name where SaveLevelData stores word_length.
+    /// </summary>
+    public void SaveImageData(LevelData data, string xmlName)
+    {
+        XmlDocument doc = new XmlDocument();
+        doc.XmlResolver = null;
+
+        if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.WebGLPlayer)
+        {
+            doc.Load(Application.dataPath + "/Resources/" + xmlName + ".xml");
+        }
+        else
+        {
+            string path = Application.persistentDataPath + "/" + xmlName + ".xml";
+            FileInfo fileInfo = new FileInfo(path);
+            if (fileInfo != null && fileInfo.Exists)
+            {
+                doc.Load(path);
+            }
+            else
+            {
+                var text = (TextAsset)Resources.Load(xmlName, typeof(TextAsset));
+                StringReader reader = new StringReader(text.text);
+                doc.Load((TextReader)reader);
+                reader.Close();
+                var file = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+                file.Close();
+
+                File.WriteAllText(fileInfo.FullName, text.text);
+            }
+        }
+
+        XmlNode root = doc.DocumentElement;
+        XmlElement Item = doc.CreateElement("Item");
+        Item.SetAttribute("id", data.getID());
+        XmlElement word = doc.CreateElement("word");
+        word.InnerText = data.getWord();
+        Item.AppendChild(word);
+
+        XmlElement id_level = doc.CreateElement("id_level");
+        id_level.InnerText = data.getID_level();
+        Item.AppendChild(id_level);
+
+        XmlElement name = doc.CreateElement("name");
+        name.InnerText = data.getImage();
+        Item.AppendChild(name);
+
+        root.AppendChild(Item);
+
+        if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.WebGLPlayer)
+        {
+            doc.Save(Application.dataPath + "/Resources/" + xmlName + ".xml");
+        }
+        else
+        {
+            var file = new FileInfo(Application.persistentDataPath + "/" + xmlName + ".xml");
+            doc.Save(file.FullName);
+        }
+    }
+
+    public void deleteXMLData(string id ,string xmlName)
+    {
+       
+    }
+
+
+    
+}
