@@ -17,13 +17,20 @@ public class GM : MonoBehaviour
     public string count = "3";
     public string xmlName = "medium";
     public string tag = "medium";
+    /// <summary>
+    /// Picture words of tag when set; else the words of level with count letters.
+    /// </summary>
+    public bool imageWords = true;
     int counter = 0;
 
     // Use this for initialization
     void Start()
     {
         API_Manager = GameServerAPI.Instance;
-        saveImageData();
+        if (imageWords)
+            saveImageData();
+        else
+            saveData();
     }
 
     void saveImageData()

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using UnityEngine;
-using UnityEngine.Advertisements;
-using UnityEngine.Networking;
-using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -322,9 +319,30 @@ public class ShareableData : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Removes the Item with that id, loading and saving where SaveLevelData does.
+    /// </summary>
     public void deleteXMLData(string id ,string xmlName)
     {
-       
+        XmlDocument doc = new XmlDocument();
+        doc.XmlResolver = null;
+        string path = Application.persistentDataPath + "/" + xmlName + ".xml";
+        bool desktop = Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.WebGLPlayer;
+        if (desktop)
+            path = Application.dataPath + "/Resources/" + xmlName + ".xml";
+
+        if (desktop || File.Exists(path))
+            doc.Load(path);
+        else
+            doc.LoadXml(((TextAsset)Resources.Load(xmlName, typeof(TextAsset))).text);
+
+        XmlNode root = doc.DocumentElement;
+        for (int i = root.ChildNodes.Count - 1; i >= 0; i--)
+        {
+            if (root.ChildNodes.Item(i).Attributes["id"].Value == id)
+                root.RemoveChild(root.ChildNodes.Item(i));
+        }
+        doc.Save(path);
     }
 
 
