@@ -11,11 +11,14 @@ using Xunit;
 public static class World
 {
     static readonly string shipped = Application.dataPath;
+    static string dir;
     public static StringWriter output;
 
     public static void load(string scene, params string[] gmFields)
     {
-        string dir = Directory.CreateTempSubdirectory().FullName;
+        if (dir != null)
+            Directory.Delete(dir, true);
+        dir = Directory.CreateTempSubdirectory().FullName;
         Directory.CreateDirectory(dir + "/Resources");
         foreach (string file in Directory.GetFiles(shipped + "/Resources"))
             File.Copy(file, dir + "/Resources/" + Path.GetFileName(file));
