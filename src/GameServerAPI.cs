@@ -61,8 +61,8 @@ public class GameServerAPI : MonoBehaviour {
         if (www.error == null)
         {
             results = www.text;
-            onComplete(); 
             loading.SetActive(false);
+            onComplete(); 
         }
         else
         {

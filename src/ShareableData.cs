@@ -24,9 +24,9 @@ public class ShareableData : MonoBehaviour
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
 
-        // In the editor and on desktop the file under Assets/Resources is read; on mobile and
-        // WebGL a writable copy in persistentDataPath is used.
-        if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.WebGLPlayer)
+        // In the editor the file under Assets/Resources is read; a built player has no such file
+        // and uses a writable copy in persistentDataPath.
+        if (Application.isEditor)
         {
             doc.Load(Application.dataPath + "/Resources/" + xml_name + ".xml");
         }
@@ -113,7 +113,7 @@ public class ShareableData : MonoBehaviour
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
 
-        if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.WebGLPlayer)
+        if (Application.isEditor)
         {
             doc.Load(Application.dataPath + "/Resources/" + xml_name + ".xml");
         }
@@ -202,7 +202,7 @@ public class ShareableData : MonoBehaviour
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
 
-        if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.WebGLPlayer)
+        if (Application.isEditor)
         {
             doc.Load(Application.dataPath + "/Resources/" + xmlName + ".xml");
         }
@@ -245,9 +245,9 @@ public class ShareableData : MonoBehaviour
 
         root.AppendChild(Item);
 
-        // The save location follows the same platform split as the load, so edits in the editor
+        // The save location follows the same split as the load, so edits in the editor
         // land in Assets/Resources.
-        if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.WebGLPlayer)
+        if (Application.isEditor)
         {
             doc.Save(Application.dataPath + "/Resources/" + xmlName + ".xml");
         }
@@ -266,7 +266,7 @@ public class ShareableData : MonoBehaviour
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
 
-        if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.WebGLPlayer)
+        if (Application.isEditor)
         {
             doc.Load(Application.dataPath + "/Resources/" + xmlName + ".xml");
         }
@@ -308,7 +308,7 @@ public class ShareableData : MonoBehaviour
 
         root.AppendChild(Item);
 
-        if (Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.WebGLPlayer)
+        if (Application.isEditor)
         {
             doc.Save(Application.dataPath + "/Resources/" + xmlName + ".xml");
         }
@@ -327,11 +327,11 @@ public class ShareableData : MonoBehaviour
         XmlDocument doc = new XmlDocument();
         doc.XmlResolver = null;
         string path = Application.persistentDataPath + "/" + xmlName + ".xml";
-        bool desktop = Application.platform != RuntimePlatform.IPhonePlayer && Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.WebGLPlayer;
-        if (desktop)
+        bool editor = Application.isEditor;
+        if (editor)
             path = Application.dataPath + "/Resources/" + xmlName + ".xml";
 
-        if (desktop || File.Exists(path))
+        if (editor || File.Exists(path))
             doc.Load(path);
         else
             doc.LoadXml(((TextAsset)Resources.Load(xmlName, typeof(TextAsset))).text);

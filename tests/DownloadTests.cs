@@ -47,7 +47,7 @@ public class DownloadTests : IClassFixture<ServerFixture>
 
     static string[] items(string xmlName, string path = null)
     {
-        return XDocument.Load(path ?? Application.dataPath + "/Resources/" + xmlName + ".xml").Root.Elements("Item")
+        return XDocument.Load(path ?? Application.persistentDataPath + "/" + xmlName + ".xml").Root.Elements("Item")
             .Select(i => i.Attribute("id").Value + ":" + string.Join(",", i.Elements().Select(e => e.Value))).ToArray();
     }
 
@@ -87,29 +87,29 @@ public class DownloadTests : IClassFixture<ServerFixture>
             string log = download(address, "imageWords=false", "count=4", "xmlName=words");
             Assert.Contains("end error", log);
             Assert.DoesNotContain("Done", log);
-            Assert.Equal(6, items("words").Length);
+            Assert.False(File.Exists(Application.persistentDataPath + "/words.xml"));
         }
     }
 
     [Fact]
-    public void DeleteRemovesOnlyItsItemOnDesktopAndMobile()
+    public void DeleteRemovesOnlyItsItemInTheEditorsStoreOrThePlayersCopy()
     {
         load("Download", "xmlName=none");
+        string shipped = Application.dataPath + "/Resources/words.xml";
+        Application.isEditor = true;
         ShareableData.Instance.deleteXMLData("2", "words");
-        Assert.Equal(new[] { "1", "3", "4", "5", "6" }, items("words").Select(i => i.Split(':')[0]));
+        Assert.Equal(new[] { "1", "3", "4", "5", "6" }, items("words", shipped).Select(i => i.Split(':')[0]));
 
-        // On mobile the store is copied from Resources on first use, then read and written in persistentDataPath.
-        Application.platform = RuntimePlatform.Android;
-        string copy = Application.persistentDataPath + "/words.xml";
-        Directory.CreateDirectory(Application.persistentDataPath);
+        // A built player has no raw store under dataPath: the bundled one is copied to persistentDataPath on first use, then read and written there.
+        Application.isEditor = false;
         ShareableData.Instance.deleteXMLData("1", "words");
-        Assert.Equal(new[] { "3", "4", "5", "6" }, items("words", copy).Select(i => i.Split(':')[0]));
-        Assert.Equal(5, items("words").Length);
+        Assert.Equal(new[] { "3", "4", "5", "6" }, items("words").Select(i => i.Split(':')[0]));
+        Assert.Equal(5, items("words", shipped).Length);
         Assert.Equal(new[] { "dog" }, words(ShareableData.Instance.ReadLevelDataFromXmlFile("words", "3")));
 
-        File.Delete(copy);
+        File.Delete(Application.persistentDataPath + "/words.xml");
         ShareableData.Instance.SaveLevelData(new LevelData { id = "9", word = "owl", id_level = "1", word_length = "3" }, "words");
         Assert.Equal(new[] { "cat", "dog", "owl" }, words(ShareableData.Instance.ReadLevelDataFromXmlFile("words", "3")));
-        Assert.Equal(5, items("words").Length);
+        Assert.Equal(5, items("words", shipped).Length);
     }
 }

@@ -24,7 +24,7 @@ public static class World
             File.Copy(file, dir + "/Resources/" + Path.GetFileName(file));
         Application.dataPath = dir;
         Application.persistentDataPath = dir + "/persistent";
-        Application.platform = RuntimePlatform.LinuxPlayer;
+        Application.isEditor = false;
         Time.timeScale = 1;
         output = new StringWriter();
         Console.SetOut(output);

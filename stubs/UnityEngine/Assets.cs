@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the player's folders and platform, resources, JSON, the web
+// Stand-in for the Unity engine: the player's folders, resources, JSON, the web
 // request, sound and animation. Sound is a device: what is played is printed.
 using System;
 using System.Collections.Generic;
@@ -9,20 +9,20 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        LinuxPlayer,
-        IPhonePlayer,
-        Android,
-        WebGLPlayer
-    }
-
     public static class Application
     {
         /// <summary>The repository's Assets folder, found up from the program's folder.</summary>
         public static string dataPath = findAssets(AppContext.BaseDirectory);
-        public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "WordGame");
-        public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
+        static string persistent = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "WordGame");
+        /// <summary>A built desktop player unless the host sets it.</summary>
+        public static bool isEditor = false;
+
+        /// <summary>A writable folder; made when asked for, as the engine's always exists.</summary>
+        public static string persistentDataPath
+        {
+            get { return Directory.CreateDirectory(persistent).FullName; }
+            set { persistent = value; }
+        }
 
         static string findAssets(string dir)
         {

@@ -154,7 +154,6 @@ namespace UnityEngine
 
         public static void Save()
         {
-            Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllText(file, JsonSerializer.Serialize(prefs));
         }
     }
