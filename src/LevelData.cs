@@ -31,9 +31,9 @@ public class LevelData
         return this.word;
     }
 
-    public void setWord(string id)
+    public void setWord(string word)
     {
-        this.word = id;
+        this.word = word;
     }
 
 
@@ -42,9 +42,9 @@ public class LevelData
         return this.id_level;
     }
 
-    public void setID_Level(string id)
+    public void setID_Level(string id_level)
     {
-        this.id_level = id;
+        this.id_level = id_level;
     }
 
     public string getWordLen()
@@ -52,9 +52,9 @@ public class LevelData
         return this.word_length;
     }
 
-    public void setWordLen(string id)
+    public void setWordLen(string word_length)
     {
-        this.word_length = id;
+        this.word_length = word_length;
     }
 
     public string getImage()
@@ -62,8 +62,8 @@ public class LevelData
         return this.name;
     }
 
-    public void setImage(string id)
+    public void setImage(string image)
     {
-        this.name = id;
+        this.name = image;
     }
 }
