@@ -63,24 +63,24 @@ public class ShareableData : MonoBehaviour
 
         for (int i = 0; i < count; i++)
         {
-            XmlNode transform = root.ChildNodes.Item(i);
-            int attrCount = transform.ChildNodes.Count;
+            XmlNode item = root.ChildNodes.Item(i);
+            int childCount = item.ChildNodes.Count;
             string id = string.Empty;
-            string Desc = string.Empty;
+            string word = string.Empty;
             // Every item must carry an id attribute, or this throws.
-            id = transform.Attributes["id"].Value;
+            id = item.Attributes["id"].Value;
             string word_length = string.Empty;
-            for (int j = 0; j < attrCount; j++)
+            for (int j = 0; j < childCount; j++)
             {
                 // Child element names are matched case-insensitively.
-                if (transform.ChildNodes.Item(j).Name.ToLower() == "word_length".ToLower())
+                if (item.ChildNodes.Item(j).Name.ToLower() == "word_length".ToLower())
                 {
-                    word_length = transform.ChildNodes.Item(j).InnerText;
+                    word_length = item.ChildNodes.Item(j).InnerText;
                 }
                
-                if (transform.ChildNodes.Item(j).Name.ToLower() == "word".ToLower())
+                if (item.ChildNodes.Item(j).Name.ToLower() == "word".ToLower())
                 {
-                    Desc = transform.ChildNodes.Item(j).InnerText;
+                    word = item.ChildNodes.Item(j).InnerText;
                 }
             }
 
@@ -90,7 +90,7 @@ public class ShareableData : MonoBehaviour
             {
                 LevelData levelData = new LevelData();
                 levelData.setID( id);
-                levelData.setWord(Desc);
+                levelData.setWord(word);
                 levelData.setWordLen(word_count);
                 if (doneList is null || !doneList.Contains(levelData.getWord()))
                 {
@@ -145,37 +145,37 @@ public class ShareableData : MonoBehaviour
 
         for (int i = 0; i < count; i++)
         {
-            XmlNode transform = root.ChildNodes.Item(i);
-            int attrCount = transform.ChildNodes.Count;
+            XmlNode item = root.ChildNodes.Item(i);
+            int childCount = item.ChildNodes.Count;
             string id = string.Empty;
-            string Desc = string.Empty;
-            id = transform.Attributes["id"].Value;
+            string word = string.Empty;
+            id = item.Attributes["id"].Value;
             string image = string.Empty;
             string id_level = string.Empty;
-            for (int j = 0; j < attrCount; j++)
+            for (int j = 0; j < childCount; j++)
             {
-                if (transform.ChildNodes.Item(j).Name.ToLower() == "name".ToLower())
+                if (item.ChildNodes.Item(j).Name.ToLower() == "name".ToLower())
                 {
-                    image = transform.ChildNodes.Item(j).InnerText;
+                    image = item.ChildNodes.Item(j).InnerText;
                 }
 
-                if (transform.ChildNodes.Item(j).Name.ToLower() == "word".ToLower())
+                if (item.ChildNodes.Item(j).Name.ToLower() == "word".ToLower())
                 {
-                    Desc = transform.ChildNodes.Item(j).InnerText;
+                    word = item.ChildNodes.Item(j).InnerText;
                 }
-                if (transform.ChildNodes.Item(j).Name.ToLower() == "id_level".ToLower())
+                if (item.ChildNodes.Item(j).Name.ToLower() == "id_level".ToLower())
                 {
-                    id_level = transform.ChildNodes.Item(j).InnerText;
+                    id_level = item.ChildNodes.Item(j).InnerText;
                 }
             }
 
             // Words of 10 or more characters are dropped, so for example an 11-letter word never
             // shows up as a picture level.
-            if (Desc.Length < 10)
+            if (word.Length < 10)
             {
                 LevelData levelData = new LevelData();
                 levelData.setID(id);
-                levelData.setWord(Desc);
+                levelData.setWord(word);
                 levelData.setImage(image);
 
                 if (doneList is null || !doneList.Contains(levelData.getWord()))
