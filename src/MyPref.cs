@@ -21,7 +21,7 @@ public class MyPref : MonoBehaviour
 
     public static bool getNoAD()
     {
-        return (PlayerPrefs.GetInt("NoAD", 0) == 1) ? true : false;
+        return PlayerPrefs.GetInt("NoAD", 0) == 1;
     }
 
     /// <summary>
@@ -61,7 +61,7 @@ public class MyPref : MonoBehaviour
 
     public static bool getSound()
     {
-        return (PlayerPrefs.GetInt("Sound", 1) == 1) ? true : false;
+        return PlayerPrefs.GetInt("Sound", 1) == 1;
     }
 
     public static void setMusic()
@@ -123,7 +123,6 @@ public class MyPref : MonoBehaviour
 
         utf8.GetChars(utf8Bytes, 0, utf8Bytes.Length, utf8Chars, 0);
 
-        string msg = new string(utf8Chars);
-        return msg;
+        return new string(utf8Chars);
     }
 }

@@ -43,9 +43,9 @@ public class ShareableData : MonoBehaviour
                 // On first run the copy does not exist yet, so the bundled TextAsset is loaded and
                 // written out to create it; if the asset is not found, text is null and this
                 // throws.
-                var text = (TextAsset)Resources.Load(string.Empty+xml_name, typeof(TextAsset));
+                var text = (TextAsset)Resources.Load(xml_name, typeof(TextAsset));
                 StringReader reader = new StringReader(text.text);
-                doc.Load((TextReader)reader);
+                doc.Load(reader);
                 reader.Close();
                 var file = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 file.Close();
@@ -65,10 +65,9 @@ public class ShareableData : MonoBehaviour
         {
             XmlNode item = root.ChildNodes.Item(i);
             int childCount = item.ChildNodes.Count;
-            string id = string.Empty;
             string word = string.Empty;
             // Every item must carry an id attribute, or this throws.
-            id = item.Attributes["id"].Value;
+            string id = item.Attributes["id"].Value;
             string word_length = string.Empty;
             for (int j = 0; j < childCount; j++)
             {
@@ -127,9 +126,9 @@ public class ShareableData : MonoBehaviour
             }
             else
             {
-                var text = (TextAsset)Resources.Load(string.Empty + xml_name, typeof(TextAsset));
+                var text = (TextAsset)Resources.Load(xml_name, typeof(TextAsset));
                 StringReader reader = new StringReader(text.text);
-                doc.Load((TextReader)reader);
+                doc.Load(reader);
                 reader.Close();
                 var file = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 file.Close();
@@ -147,9 +146,8 @@ public class ShareableData : MonoBehaviour
         {
             XmlNode item = root.ChildNodes.Item(i);
             int childCount = item.ChildNodes.Count;
-            string id = string.Empty;
             string word = string.Empty;
-            id = item.Attributes["id"].Value;
+            string id = item.Attributes["id"].Value;
             string image = string.Empty;
             string id_level = string.Empty;
             for (int j = 0; j < childCount; j++)
@@ -216,10 +214,9 @@ public class ShareableData : MonoBehaviour
             }
             else
             {
-                // Unlike the readers, the name is passed to Resources.Load as it is.
                 var text = (TextAsset)Resources.Load(xmlName, typeof(TextAsset));
                 StringReader reader = new StringReader(text.text);
-                doc.Load((TextReader)reader);
+                doc.Load(reader);
                 reader.Close();
                 var file = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 file.Close();
@@ -282,7 +279,7 @@ public class ShareableData : MonoBehaviour
             {
                 var text = (TextAsset)Resources.Load(xmlName, typeof(TextAsset));
                 StringReader reader = new StringReader(text.text);
-                doc.Load((TextReader)reader);
+                doc.Load(reader);
                 reader.Close();
                 var file = new FileStream(path, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 file.Close();
