@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// Reads and appends level records held in XML files, choosing the file location by platform.
+/// Reads and appends level records held in XML files, in the editor's Assets or a built player's copy.
 /// </summary>
 public class ShareableData : MonoBehaviour
 {
